@@ -1,0 +1,6 @@
+using System.Windows.Controls;
+
+namespace MMOTE.Pages {
+    public partial class Support : UserControl {
+    }
+}
