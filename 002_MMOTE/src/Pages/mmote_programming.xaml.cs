@@ -88,10 +88,6 @@ namespace MMOTE.Pages
             ApplyLocalizationStrings();
 
             //---------------////---------------////---------------
-            w_apply.Click += Event_Apply_Click;
-            w_reset.Click += Event_Reset_Click;
-
-            //---------------////---------------////---------------
             UpdateApplyStatus();
 
             //---------------////---------------////---------------
