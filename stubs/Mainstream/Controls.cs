@@ -1,5 +1,6 @@
 // Stand-in for the host's branded controls: the four DPI levels, the precision aim slider and
-// the page pips. Each raises its events only when the user changes it.
+// the page pips. DpiModeChanged is raised only when the user picks a mode; the value events
+// follow every change, set in code or by the user.
 using System;
 using System.Windows;
 using System.Windows.Controls;
