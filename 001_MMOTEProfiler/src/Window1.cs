@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Threading;
+using System.Windows.Interop;
 
 using Saitek;
 using Saitek.Profiler;
@@ -26,6 +27,7 @@ namespace MMOTE_Profiler
 
 			// Hide the window (we don't want it to show up!)
 			this.Visibility = Visibility.Hidden;
+			new WindowInteropHelper( this ).EnsureHandle();
 		}
 
 		protected override void OnSourceInitialized( EventArgs e )
