@@ -1,5 +1,6 @@
 // Stand-in for the host's device library and for the mouse itself: mice are plugged into an
-// in-memory list by link name, and each keeps the feature reports sent to it.
+// in-memory list by link name, and each keeps the feature reports sent to it (report 14, the DPI
+// levels, once per mode) and its precision aim values.
 using System;
 using System.Collections.Generic;
 
@@ -20,14 +21,23 @@ namespace Saitek.Devices
     }
 
     /// <summary>
-    /// A plugged mouse. It keeps the last report sent under each report id.
+    /// A plugged mouse. It keeps the last report sent under each report id, and under each mode
+    /// (byte 1) for report 14, the DPI levels.
     /// </summary>
     public class Mouse : Device
     {
-        internal readonly Dictionary<byte, byte[]> m_reports = new Dictionary<byte, byte[]>();
+        private const byte FEATURE_ID_DPI = 14;
+        internal readonly Dictionary<int, byte[]> m_reports = new Dictionary<int, byte[]>();
+        internal int m_precisionX;
+        internal int m_precisionY;
 
         internal Mouse(string linkName, uint vid, uint pid) : base(linkName, vid, pid)
         {
+        }
+
+        internal static int ReportKey(byte[] report)
+        {
+            return report[0] == FEATURE_ID_DPI ? (report[1] << 8) | report[0] : report[0];
         }
     }
 
@@ -97,13 +107,13 @@ namespace Saitek.Devices
         public HidCapabilities Capabilities { get; private set; }
 
         /// <summary>
-        /// Fills the buffer with the report last sent under the id in buffer[0]. Returns 0 on
-        /// success and 1 when no such report was sent.
+        /// Fills the buffer with the report last sent under the id in buffer[0] (and, for report
+        /// 14, the mode in buffer[1]). Returns 0 on success and 1 when no such report was sent.
         /// </summary>
         public int GetFeature(ref byte[] buffer)
         {
             byte[] report;
-            if (!m_mouse.m_reports.TryGetValue(buffer[0], out report))
+            if (!m_mouse.m_reports.TryGetValue(Mouse.ReportKey(buffer), out report))
             {
                 return 1;
             }
@@ -117,7 +127,7 @@ namespace Saitek.Devices
 
         public int SetFeature(byte[] data)
         {
-            m_mouse.m_reports[data[0]] = (byte[])data.Clone();
+            m_mouse.m_reports[Mouse.ReportKey(data)] = (byte[])data.Clone();
             return 0;
         }
     }
@@ -159,8 +169,20 @@ namespace Saitek.Devices
             get { return m_mouse.Pid; }
         }
 
-        public int PrecisionX { get; set; }
-        public int PrecisionY { get; set; }
+        /// <summary>
+        /// Kept on the mouse, so every DpiDevice opened on it sees the values last written.
+        /// </summary>
+        public int PrecisionX
+        {
+            get { return m_mouse.m_precisionX; }
+            set { m_mouse.m_precisionX = value; }
+        }
+
+        public int PrecisionY
+        {
+            get { return m_mouse.m_precisionY; }
+            set { m_mouse.m_precisionY = value; }
+        }
 
         /// <summary>
         /// The stand-in holds no system handle, so there is nothing to release.
