@@ -1,9 +1,12 @@
 // Stand-in for the host's branded window: it holds the plug-in's tabs and tells the plug-in
-// when the view is shown and closed.
+// when the view is shown and closed. Its language picker switches the stand-in strings.
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using Pr0fileEditorForms;
+using Saitek.CustomArgs;
 using Saitek.Interfaces;
+using Saitek.ProfileEvents;
 using Saitek.ProfileControl;
 
 namespace Saitek.Branding.Mainstream
@@ -106,9 +109,25 @@ namespace Saitek.Branding.Mainstream
     }
 
     /// <summary>
-    /// The stand-in has English only, so there is no language to choose.
+    /// A picker of the stand-in strings' languages. Picking one makes it the current language and
+    /// raises the host's LanguageChanged event.
     /// </summary>
-    public class LanguageSelection : Control
+    public class LanguageSelection : UserControl
     {
+        private readonly ComboBox m_languages = new ComboBox();
+
+        public LanguageSelection()
+        {
+            m_languages.ItemsSource = Localize.Languages;
+            m_languages.SelectedIndex = Localize.Language;
+            m_languages.SelectionChanged += Event_Languages_SelectionChanged;
+            Content = m_languages;
+        }
+
+        private void Event_Languages_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Localize.Language = m_languages.SelectedIndex;
+            EventsInstance.Events.LanguageChanged.Raise(new NoArgs());
+        }
     }
 }
