@@ -206,10 +206,21 @@ namespace MMOTE
                         m_device = dpiDevice;
                         applyDevice = true;
                     }
+                    else
+                    {
+                        // The same device is still plugged in, so the one just opened is closed.
+                        dpiDevice.Close();
+                    }
                 }
                 catch
                 {
-                    // Any failure while opening leaves no device, and the pages are told null.
+                    // Any failure while opening closes and drops the held device, and the pages
+                    // are told null.
+                    if (m_device != null)
+                    {
+                        m_device.Close();
+                    }
+
                     m_device = null;
                     applyDevice = true;
                 }
