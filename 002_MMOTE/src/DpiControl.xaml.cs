@@ -344,8 +344,9 @@ namespace MMOTE
         }
 
         /// <summary>
-        /// Only clears the flag. The thread exits after its current sleep, up to 200 ms later, and
-        /// may refresh the mode once more before it does.
+        /// Only clears the flag and the thread field. The thread exits after its current sleep, up
+        /// to 200 ms later, and may refresh the mode once more before it does; it exits even when a
+        /// new thread has started meanwhile.
         /// </summary>
         private void StopDpiModeMonitor()
         {
@@ -368,7 +369,7 @@ namespace MMOTE
                 m_threadHelper.MakeThreadSafe(new Threading.ThreadSafeDelegateNoArgs(UpdateUiWithDpiModeFromDevice));
                 Thread.Sleep(DPI_MONITOR_SLEEP_TIME);
             }
-            while (true == m_runDpiModeMonitor);
+            while (true == m_runDpiModeMonitor && m_dpiModeMonitor == Thread.CurrentThread);
         }
 
         private void Event_DpiChanged(object sender, Saitek.Branding.Mainstream.DpiEventArgs e)
