@@ -75,9 +75,10 @@ namespace MMOTE
         public void ResetToDefaults()
         {
             // Setting IsChecked in code raises Checked but not Click, so the setting is copied
-            // here as well. The Apply state is not refreshed.
+            // here as well, and the Apply state is refreshed.
             w_liftOffHeight350.IsChecked = true;
             m_liftOffHeightSetting = (byte)int.Parse((string)w_liftOffHeight350.Tag);
+            UpdateApplyStatus();
         }
 
         public void Reset()

@@ -75,6 +75,7 @@ namespace MMOTE
             // raises no Click, so the setting is copied here as well.
             w_powerOffRadio.IsChecked = true;
             m_powerSetting = (byte)int.Parse((string)w_powerOffRadio.Tag);
+            UpdateApplyStatus();
         }
 
         public void Reset()
