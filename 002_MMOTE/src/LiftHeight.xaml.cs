@@ -193,19 +193,19 @@ namespace MMOTE
             switch ((byte)int.Parse((string)rb.Tag))
             {
                 case 0: //0.2mm
-                    value = (float)2;
+                    value = 2;
                     break;
                 case 1: //0.35mm
-                    value = (float)3.5;
+                    value = 3.5;
                     break;
                 case 2: //0.5mm
-                    value = (float)5;
+                    value = 5;
                     break;
                 case 3: //0.7mm
-                    value = (float)7;
+                    value = 7;
                     break;
                 case 4: //1mm
-                    value = (float)10;
+                    value = 10;
                     break;
             }
             value *= 2;
